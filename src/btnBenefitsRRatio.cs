@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows;
+using ArcGIS.Desktop.Framework.Contracts;
+using ArcGIS.Desktop.Core.Geoprocessing;
+using ArcGIS.Desktop.Catalog;
+using ArcGIS.Core.Data;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+
+namespace PTMAppPro
+{
+    internal class btnBenefitsRRatio : Button
+    {
+        protected override void OnClick()
+        {
+            try
+            {
+                ExecutePythonTool("BenefitsReductionRatio");
+            }
+            catch (Exception ex)
+            {
+                // Any failure while building paths or opening the tool dialog is logged here
+                // instead of escaping the button click.
+                modCommon.LogError(ex, true, "");
+
+            }
+        }
+
+
+        private void ExecutePythonTool(string strTool)
+        {
+            // A file geodatabase is a folder, so its presence is checked with Directory.Exists
+            // before the tool is opened.
+            var gdb = Properties.Settings.Default.strProjTemplate + "\\Processing.gdb";
+
+            bool fGdbExists = Directory.Exists(gdb);
+            if (!fGdbExists)
+            {
+                MessageBox.Show("The processing geodatabase was not found at this location - " + gdb + "  Please verify your settings.", "PTMApp Toolbar", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
+            }
+
+            string _toolboxPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Files\\Toolbox\\PTMApp.atbx";
+            var _toolPath = _toolboxPath + "\\" + strTool;
+
+            // Only the processing geodatabase is prefilled; the user sets any other parameters in
+            // the dialog.
+            IReadOnlyList<string> parameters2 = Geoprocessing.MakeValueArray(gdb);
+            Geoprocessing.OpenToolDialog(_toolPath, parameters2);
+
+
+        }
+
+
+ 
+    }
+}

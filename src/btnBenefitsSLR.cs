@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows;
+using ArcGIS.Desktop.Framework.Contracts;
+using ArcGIS.Desktop.Core.Geoprocessing;
+using ArcGIS.Desktop.Catalog;
+using ArcGIS.Core.Data;
+using ArcGIS.Desktop.Framework.Threading.Tasks;
+
+namespace PTMAppPro
+{
+    internal class btnBenefitsSLR : Button
+    {
+        protected override void OnClick()
+        {
+            try
+            {
+                ExecutePythonTool("BenefitsSLR");
+            }
+            catch (Exception ex)
+            {
+                // Any failure while building paths or opening the tool dialog is logged here
+                // instead of escaping the button click.
+                modCommon.LogError(ex, true, "");
+
+            }
+        }
+
+
+        private void ExecutePythonTool(string strTool)
+        {
+            // A file geodatabase is a folder, so its presence is checked with Directory.Exists
+            // before the tool is opened.
+            var strProjTemplate = Properties.Settings.Default.strProjTemplate + "\\Processing.gdb";
+
+            bool fGdbExists = Directory.Exists(strProjTemplate);
+            if (!fGdbExists)
+            {
+                MessageBox.Show("The processing geodatabase was not found at this location - " + strProjTemplate + "  Please verify your settings.", "PTMApp Toolbar", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
+            }
+
+            string _toolboxPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Files\\Toolbox\\PTMApp.atbx";
+            var _toolPath = _toolboxPath + "\\" + strTool;
+
+            // The scaled load table is passed as the second parameter without checking that it
+            // exists.
+            var tblSLR = strProjTemplate + "\\table_scaled_load";
+            IReadOnlyList<string> parameters2 = Geoprocessing.MakeValueArray(strProjTemplate, tblSLR);
+            Geoprocessing.OpenToolDialog(_toolPath, parameters2);
+        }
+        
+        }
+}
