@@ -9,13 +9,9 @@ using ArcGIS.Desktop.Core.Events;
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
-using ArcGIS.Desktop.Layouts;
-using ArcGIS.Core.CIM;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework.Dialogs;
-using ArcGIS.Desktop.Mapping;
 using System.Reflection;
-using ArcGIS.Desktop.Internal.Core;
 
 namespace PTMAppPro
 {

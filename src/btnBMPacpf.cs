@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Core.Geoprocessing;
-using ArcGIS.Desktop.Catalog;
 using ArcGIS.Core.Data;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
 
@@ -117,7 +116,7 @@ namespace PTMAppPro
                     }
                     else if (fSLR)
                     {
-                        parameters2 = Geoprocessing.MakeValueArray(strProjTemplate, null, null, null, 3550, 4010, strProjBaseTemplate + "\\table_treat", true);
+                        parameters2 = Geoprocessing.MakeValueArray(strProjTemplate, null, null, null, 3550, 4010, strProjBaseTemplate + "\\table_treat", true, strProjTemplate + "\\table_scaled_load");
                         Geoprocessing.OpenToolDialog(_toolPath, parameters2);
 
                     }

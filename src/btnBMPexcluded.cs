@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Windows;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Core.Geoprocessing;
-using ArcGIS.Desktop.Catalog;
 using ArcGIS.Core.Data;
 using System.Collections.Generic;
 

@@ -55,13 +55,13 @@ namespace PTMAppPro
                 using (Geodatabase geodatabase = new Geodatabase(fgdbPathOut))
                 {
                     IReadOnlyList<string> toolParams;
-                    // Without the coefficient table, the dialog gets only the workspace and the
-                    // lakes_route output. The second parameter is not set to true here, unlike the
-                    // other branches.
+                    // Without the coefficient table, the dialog gets the workspace, true and the
+                    // lakes_route output, as when the coefficients cannot be read.
                     if (!TableExists(geodatabase, "table_metadata_coefficient"))
                     {
                         toolParams = Geoprocessing.MakeValueArray(
                              strProjTemplate,
+                             true,
                              strProjTemplate + "\\lakes_route");
 
                         Geoprocessing.OpenToolDialog(tool, toolParams);

@@ -1,13 +1,8 @@
-using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Framework.Contracts;
-using ArcGIS.Desktop.Layouts;
 using ArcGIS.Core.Data;
-using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Dialogs;
-using ArcGIS.Desktop.Framework.Controls;
 using ArcGIS.Desktop.Framework.Threading.Tasks;
-using ArcGIS.Desktop.Mapping;
 
 namespace PTMAppPro
 {
