@@ -1,6 +1,5 @@
 using System.Reflection;
 using System.Xml.Linq;
-using PTMAppPro;
 using Xunit;
 
 namespace PTMAppPro.Tests

@@ -1,6 +1,5 @@
 using System.Text;
 using ArcGIS.Desktop.Core.Events;
-using PTMAppPro;
 using Xunit;
 
 namespace PTMAppPro.Tests
