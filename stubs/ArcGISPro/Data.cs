@@ -83,16 +83,22 @@ namespace ArcGIS.Core.Data
             return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double number) ? number : text;
         }
 
+        /// <summary>The field's index, or -1 when there is no such field.</summary>
+        internal static int FieldIndex(string[] fields, string fieldName)
+        {
+            return Array.FindIndex(fields, f => string.Equals(f, fieldName.Trim(), StringComparison.OrdinalIgnoreCase));
+        }
+
         /// <summary>Gives the rows where the filter's field = value clause holds; no clause gives every row.</summary>
         public RowCursor Search(QueryFilter queryFilter, bool useRecyclingCursor)
         {
             IEnumerable<object[]> rows = _rows;
-            string[] clause = (queryFilter?.WhereClause ?? "").Split('=');
+            string[] clause = queryFilter.WhereClause.Split('=');
             if (clause.Length == 2)
             {
-                int field = Array.FindIndex(_fields, f => string.Equals(f, clause[0].Trim(), StringComparison.OrdinalIgnoreCase));
+                int field = FieldIndex(_fields, clause[0]);
                 object value = Cell(clause[1].Trim().Trim('\''));
-                rows = rows.Where(r => field >= 0 && field < r.Length && Equals(r[field], value));
+                rows = rows.Where(r => Equals(r[field], value));
             }
             return new RowCursor(rows.Select(r => new Row(_fields, r)).ToList());
         }
@@ -145,7 +151,7 @@ namespace ArcGIS.Core.Data
         /// <summary>The field's index, or -1 when the row has no such field.</summary>
         public int FindField(string fieldName)
         {
-            return Array.FindIndex(_fields, f => string.Equals(f, fieldName, StringComparison.OrdinalIgnoreCase));
+            return Table.FieldIndex(_fields, fieldName);
         }
 
         public object this[int index]
