@@ -12,13 +12,13 @@ namespace PTMAppPro
 {
     internal class btnBMPacpf : Button
     {
-        protected override void OnClick()
+        protected override async void OnClick()
         {
             try
             {
-                // The returned task is not awaited, so only exceptions thrown before its first
-                // await reach this catch.
-                ExecutePythonTool("BMPACPF");
+                // The returned task is awaited, so exceptions thrown inside the queued task
+                // reach this catch too.
+                await ExecutePythonTool("BMPACPF");
             }
             catch (Exception ex)
             {

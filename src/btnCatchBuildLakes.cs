@@ -10,11 +10,11 @@ namespace PTMAppPro
     //Run the Build Lakes Layers geoprocessing tool
     internal class btnCatchBuildLakes : Button
     {
-        protected override void OnClick()
+        protected override async void OnClick()
         {
             try
             {
-                ExecutePythonTool("Catchmentsbuildlakes");
+                await ExecutePythonTool("Catchmentsbuildlakes");
             }
             catch (Exception ex)
             {
@@ -119,6 +119,7 @@ namespace PTMAppPro
                                     // are ignored.
                                     break;
                                 }
+                                rowList.ForEach(r => r.Dispose());
 
                                 successful_await = true;
                             }

@@ -10,11 +10,11 @@ namespace PTMAppPro
 
     internal class btnCatchChannelRouting : Button
     {
-        protected override void OnClick()
+        protected override async void OnClick()
         {
             try
             {
-                ExecutePythonTool("CatchmentsChannelrouting");
+                await ExecutePythonTool("CatchmentsChannelrouting");
             }
             catch (Exception ex)
             {

@@ -10,11 +10,11 @@ namespace PTMAppPro
 
     internal class btnCatchGenerate : Button
     {
-        protected override void OnClick()
+        protected override async void OnClick()
         {
             try
             {
-                ExecutePythonTool("CatchmentsGenCatch");
+                await ExecutePythonTool("CatchmentsGenCatch");
             }
             catch (Exception ex)
             {

@@ -10,11 +10,11 @@ namespace PTMAppPro
 
     internal class btnCatchLakeRouting : Button
     {
-        protected override void OnClick()
+        protected override async void OnClick()
         {
             try
             {
-                ExecutePythonTool("Lakerouting");
+                await ExecutePythonTool("Lakerouting");
             }
             catch (Exception ex)
             {

@@ -10,11 +10,11 @@ namespace PTMAppPro
 
     internal class btnCatchScaleLoads : Button
     {
-        protected override void OnClick()
+        protected override async void OnClick()
         {
             try
             {
-                ExecutePythonTool("CatchmentsScaledLoads");
+                await ExecutePythonTool("CatchmentsScaledLoads");
             }
             catch (Exception ex)
             {

@@ -324,7 +324,9 @@ namespace PTMAppPro
                     }
                 }
 
-                // Create the ZIP file from the temporary directory
+                // Create the ZIP file from the temporary directory; the name holds only the date,
+                // so a zip built earlier the same day is replaced.
+                File.Delete(strFile);
                 ZipFile.CreateFromDirectory(tempDir, strFile, CompressionLevel.Optimal, true);
 
                 // Stored only on success, so the email step attaches the zip from this call.
