@@ -64,14 +64,14 @@ namespace PTMAppPro
 
                 // The processing geodatabase is opened only to probe for optional datasets; the
                 // connection is disposed afterward.
-                using (Geodatabase GingaGDB = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(strProjTemplate))))
+                using (Geodatabase geodatabase = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(strProjTemplate))))
                 {
                     var fSLR = false;
                     // A missing table throws on open, so the flag becomes true only when
                     // table_scaled_load exists.
                     try
                     {
-                        using (var table = GingaGDB.OpenDataset<ArcGIS.Core.Data.Table>("table_scaled_load"))
+                        using (var table = geodatabase.OpenDataset<ArcGIS.Core.Data.Table>("table_scaled_load"))
                         {
                             fSLR = true;
                         }
@@ -86,7 +86,7 @@ namespace PTMAppPro
                     // false.
                     try
                     {
-                        using (var fc = GingaGDB.OpenDataset<FeatureClass>("lakes_route"))
+                        using (var fc = geodatabase.OpenDataset<FeatureClass>("lakes_route"))
                         {
                             fLakesRoute = true;
                         }

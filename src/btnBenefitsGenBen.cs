@@ -48,14 +48,14 @@ namespace PTMAppPro
 
                 // The processing geodatabase is opened only to test whether lakes_route exists;
                 // the connection is disposed afterward.
-                using (Geodatabase GingaGDB = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(strProjTemplate))))
+                using (Geodatabase geodatabase = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(strProjTemplate))))
                 {
                     var fLakesRoute = false;
                     // Opening a missing dataset throws, so reaching the assignment means
                     // lakes_route exists; any exception leaves the flag false.
                     try
                     {
-                        using (var fc = GingaGDB.OpenDataset<FeatureClass>("lakes_route"))
+                        using (var fc = geodatabase.OpenDataset<FeatureClass>("lakes_route"))
                         {
                             fLakesRoute = true;
                         }

@@ -51,14 +51,14 @@ namespace PTMAppPro
 
                 // The geodatabase is opened only to test for table_scaled_load and lakes_route;
                 // the connection is disposed afterward.
-                using (Geodatabase GingaGDB = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(strProjTemplate))))
+                using (Geodatabase geodatabase = new Geodatabase(new FileGeodatabaseConnectionPath(new Uri(strProjTemplate))))
                 {
                     var fSLR = false;
                     // Opening a missing table throws, so the flag becomes true only when
                     // table_scaled_load opens.
                     try
                     {
-                        using (var table = GingaGDB.OpenDataset<ArcGIS.Core.Data.Table>("table_scaled_load"))
+                        using (var table = geodatabase.OpenDataset<ArcGIS.Core.Data.Table>("table_scaled_load"))
                         {
                             fSLR = true;
                         }
@@ -73,7 +73,7 @@ namespace PTMAppPro
                     // false.
                     try
                     {
-                        using (var fc = GingaGDB.OpenDataset<FeatureClass>("lakes_route"))
+                        using (var fc = geodatabase.OpenDataset<FeatureClass>("lakes_route"))
                         {
                             fLakesRoute = true;
                         }

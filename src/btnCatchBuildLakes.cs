@@ -78,17 +78,17 @@ namespace PTMAppPro
 
                         try
                         {
-                            using (Table tableDomestic = geodatabase.OpenDataset<Table>("table_metadata_coefficient"))
+                            using (Table tableCoefficient = geodatabase.OpenDataset<Table>("table_metadata_coefficient"))
                             {
                                 // Every matching row is collected, but only the first is used.
                                 List<Row> rowList = new List<Row>();
 
-                                QueryFilter queryFilterDomestic = new QueryFilter
+                                QueryFilter queryFilterCoefficient = new QueryFilter
                                 {
                                     WhereClause = "qryid = 1"
                                 };
 
-                                using (RowCursor rowCursor = tableDomestic.Search(queryFilterDomestic, false))
+                                using (RowCursor rowCursor = tableCoefficient.Search(queryFilterCoefficient, false))
                                 {
                                     while (rowCursor.MoveNext())
                                     {

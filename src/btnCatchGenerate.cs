@@ -54,7 +54,7 @@ namespace PTMAppPro
                     // false.
                     try
                     {
-                        using (FeatureClass featureClassLanduse = geodatabase.OpenDataset<FeatureClass>("p_res_catchment"))
+                        using (FeatureClass featureClass = geodatabase.OpenDataset<FeatureClass>("p_res_catchment"))
                         {
                         }
                         p_res_catchment_bool = true;
@@ -65,7 +65,7 @@ namespace PTMAppPro
 
                     try
                     {
-                        using (FeatureClass featureClassLanduse = geodatabase.OpenDataset<FeatureClass>("adj_catchment"))
+                        using (FeatureClass featureClass = geodatabase.OpenDataset<FeatureClass>("adj_catchment"))
                         {
                         }
                         adj_catchment_bool = true;

@@ -53,7 +53,7 @@ namespace PTMAppPro
                     // This is an existence probe only. Any exception leaves the flag false.
                     try
                     {
-                        using (FeatureClass featureClassLanduse = geodatabase.OpenDataset<FeatureClass>("p_res_catchment"))
+                        using (FeatureClass featureClass = geodatabase.OpenDataset<FeatureClass>("p_res_catchment"))
                         {
                         }
                         p_res_catchment_bool = true;
@@ -64,7 +64,7 @@ namespace PTMAppPro
 
                     try
                     {
-                        using (FeatureClass featureClassLanduse = geodatabase.OpenDataset<FeatureClass>("adj_catchment"))
+                        using (FeatureClass featureClass = geodatabase.OpenDataset<FeatureClass>("adj_catchment"))
                         {
                         }
                         adj_catchment_bool = true;
