@@ -42,7 +42,7 @@ namespace PTMAppPro
             }
 
  
-            string _toolboxPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Files\\Toolbox\\PTMApp.atbx"; ;
+            string _toolboxPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Files\\Toolbox\\PTMApp.atbx";
             var _toolPath = _toolboxPath + "\\" + strTool;
             // Only the processing geodatabase is prefilled; the user sets any other parameters in
             // the dialog.

@@ -34,11 +34,11 @@ namespace PTMAppPro
                     // Resolves the Files folder beside the add-in assembly, so the check follows
                     // wherever the add-in is deployed.
                     string strFilepath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\Files";
-                    if (Directory.Exists($@"{strFilepath}"))
+                    if (Directory.Exists(strFilepath))
                     {
                         // The search result is unused; the call exists so a denied directory
                         // throws and reaches the access-denied message below.
-                        string[] blockedFiles = Directory.GetFiles(strFilepath, "*ProfileHandler.cs", SearchOption.AllDirectories);
+                        Directory.GetFiles(strFilepath, "*ProfileHandler.cs", SearchOption.AllDirectories);
                     }
                 }
                 catch (Exception ex)
@@ -280,9 +280,8 @@ namespace PTMAppPro
             }
 
             // Hide the geoprocessing toolboxes pane
-            ArcGIS.Desktop.Framework.Contracts.DockPane Main = FrameworkApplication.DockPaneManager.Find("esri_geoprocessing_toolBoxes");
             // The toolboxes pane is looked up by its framework ID and hidden after every save.
-            Main.Hide();
+            FrameworkApplication.DockPaneManager.Find("esri_geoprocessing_toolBoxes").Hide();
         }
 
 
@@ -307,8 +306,8 @@ namespace PTMAppPro
                 else if (_invalidFound == true)
                 {
                     txtMNWorkspace.BorderBrush = Brushes.Black;
-                    grdMNError.Visibility = Visibility.Hidden; ;
-                    grdMNErrorTxt.Visibility = Visibility.Hidden; ;
+                    grdMNError.Visibility = Visibility.Hidden;
+                    grdMNErrorTxt.Visibility = Visibility.Hidden;
                 }
 
                 if ((Directory.Exists(txtClipWorkspace.Text) == false))
@@ -321,8 +320,8 @@ namespace PTMAppPro
                 else if (_invalidFound == true)
                 {
                     txtClipWorkspace.BorderBrush = Brushes.Black;
-                    grdWorkspaceError.Visibility = Visibility.Hidden; ;
-                    grdWorkspaceErrorTxt.Visibility = Visibility.Hidden; ;
+                    grdWorkspaceError.Visibility = Visibility.Hidden;
+                    grdWorkspaceErrorTxt.Visibility = Visibility.Hidden;
                 }
             }
         }

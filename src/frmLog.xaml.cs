@@ -55,8 +55,8 @@ namespace PTMAppPro
             {
                 // Saves the current text even when it failed validation, so the next open shows
                 // what the user typed.
-                Properties.Settings.Default.strZip = txtZipLog.Text.ToString();
-                Properties.Settings.Default.strEmailLog = txtEmail.Text.ToString();
+                Properties.Settings.Default.strZip = txtZipLog.Text;
+                Properties.Settings.Default.strEmailLog = txtEmail.Text;
                 Properties.Settings.Default.Save();
             }
             catch (Exception ex)
@@ -262,8 +262,8 @@ namespace PTMAppPro
                 else if (_invalidFound == true)
                 {
                     txtZipLog.BorderBrush = Brushes.Black;
-                    grdZipError.Visibility = Visibility.Hidden; ;
-                    grdZipErrorTxt.Visibility = Visibility.Hidden; ;
+                    grdZipError.Visibility = Visibility.Hidden;
+                    grdZipErrorTxt.Visibility = Visibility.Hidden;
                 }
             }
         }
